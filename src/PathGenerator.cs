@@ -68,8 +68,8 @@ public class PathGenerator : MonoBehaviour
 
     private void SpawnTile()
     {
-        // The int overload excludes the max, so with 5 pool children only 0 to 3 are picked.
-        int _randomTileNumber = Random.Range(0, TilesPool.transform.childCount - 1);
+        // The int overload excludes the max, so any pool child can be picked.
+        int _randomTileNumber = Random.Range(0, TilesPool.transform.childCount);
         Transform _tileToSpawn = TilesPool.transform.GetChild(_randomTileNumber);
         _tileToSpawn.parent = PathGeneratorGo.transform;
         // Puts the new tile edge to edge with the front one. Tiles 20 and 30 deep give a z offset

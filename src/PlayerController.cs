@@ -11,6 +11,8 @@ public class PlayerController : MonoBehaviour
     public float SteerFactor = 0.1f;
     public int CloseCallBonus = 10;
     public bool IsStopped;
+    // The car models in garage order; only the one chosen there is shown.
+    public GameObject[] Cars;
 
     private GameObject _player;
     private WheelCollider _frontRight;
@@ -23,6 +25,10 @@ public class PlayerController : MonoBehaviour
         _frontRight = GameObject.FindGameObjectWithTag(Tags.frontRightWheel).GetComponent<WheelCollider>();
         _frontLeft = GameObject.FindGameObjectWithTag(Tags.frontLeftWheel).GetComponent<WheelCollider>();
         _gameController = GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent<GameController>();
+        for (int i = 0; i < Cars.Length; i++)
+        {
+            Cars[i].SetActive(i == PlayerPrefs.GetInt("Car Number"));
+        }
     }
 
     void FixedUpdate()
@@ -37,16 +43,18 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// The crash: the car stops where it is.
+    /// The crash: the car stops where it is, and the chase camera switches to its crash view.
     /// </summary>
     public void StopPlayerMovement()
     {
         IsStopped = true;
+        Camera.main.GetComponent<SmoothFollowCSharp>().IsDestroyed = true;
     }
 
     public void StartPlayerMovement()
     {
         IsStopped = false;
+        Camera.main.GetComponent<SmoothFollowCSharp>().IsDestroyed = false;
     }
 
     public void CloseCall()

@@ -73,5 +73,9 @@ public class TrafficCars : MonoBehaviour {
         {
             Destroy(otherCollider.gameObject);
         }
+        else if (otherCollider.gameObject.tag == Tags.player)
+        {
+            GameObject.FindGameObjectWithTag(Tags.trafficController).GetComponent<TrafficController>().PlayerCollided(otherCollider.collider.name, gameObject);
+        }
     }
 }

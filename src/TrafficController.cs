@@ -70,13 +70,13 @@ public class TrafficController : MonoBehaviour {
         }
         for (int i = 0; i < count; i++)
         {
-            int randomSpawnPoint = GenerateRandomNumber(0, SpawnPoints.Count - 1);
+            int randomSpawnPoint = GenerateRandomNumber(0, SpawnPoints.Count);
             // Rerolls only on a match with the previous pick, so non-consecutive cars can share a
             // spawn point.
             while (i > 0 && randomSpawnPoint == _prevNum)
             {
                 Debug.Log("Go to Used");
-                randomSpawnPoint = GenerateRandomNumber(0, SpawnPoints.Count - 1);
+                randomSpawnPoint = GenerateRandomNumber(0, SpawnPoints.Count);
             }
             _prevNum = randomSpawnPoint;
             // DummyCars must be non-empty, or indexing throws.
