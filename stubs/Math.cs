@@ -29,7 +29,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => From(a.N - b.N);
         public static Vector3 operator -(Vector3 a) => From(-a.N);
         public static Vector3 operator *(Vector3 a, float d) => From(a.N * d);
-        public static Vector3 operator *(float d, Vector3 a) => From(a.N * d);
 
         /// <summary>
         /// Treats both as directions: turns from a toward b by the fraction t of the angle between them, and

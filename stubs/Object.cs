@@ -32,7 +32,7 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = original as GameObject ?? (original as Component).gameObject;
             GameObject copy = source.Clone(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
