@@ -148,7 +148,7 @@ namespace UnityEngine
         /// <summary>
         /// min included, max excluded; min when they are equal.
         /// </summary>
-        public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
+        public static int Range(int min, int max) => source.Next(min, max);
 
         /// <summary>
         /// Both ends included.
