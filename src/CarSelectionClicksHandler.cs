@@ -26,7 +26,7 @@ public class CarSelectionClicksHandler : MonoBehaviour
     void Awake()
     {
         _helper = new Helper();
-        _audioController = GameObject.FindGameObjectWithTag("AudioController").gameObject.GetComponent<AudioController>();
+        _audioController = GameObject.FindGameObjectWithTag("AudioController").GetComponent<AudioController>();
     }
 
     void Start()
