@@ -89,7 +89,7 @@ public class PathGenerator : MonoBehaviour
         foreach (GameObject _tile in Tiles)
         {
             // Copies are parented to the pool so that SpawnTile can pick them by child index.
-            var _newTile = Instantiate(_tile, TilesPool.transform.position, Quaternion.identity) as GameObject;
+            var _newTile = Instantiate(_tile, TilesPool.transform.position, Quaternion.identity);
             if (_newTile != null)
             {
                 _newTile.transform.parent = TilesPool.transform;

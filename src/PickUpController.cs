@@ -39,7 +39,7 @@ public class PickUpController : MonoBehaviour
         int pickup = Random.Range(0, PickUps.Length);
         // Places the pickup at the far end of the road, 1.3 above the front tile, at a random x
         // between -3.68 and 3.68.
-        var clone = Instantiate(
+        Instantiate(
             PickUps[pickup],
             new Vector3(Random.Range(-3.68f, 3.68f), _pathGenerator.LastTile.transform.position.y + 1.3f, _pathGenerator.LastTile.transform.position.z),
             Quaternion.identity);

@@ -80,7 +80,7 @@ public class TrafficController : MonoBehaviour {
             }
             _prevNum = randomSpawnPoint;
             // DummyCars must be non-empty, or indexing throws.
-            GameObject _car = Instantiate(DummyCars[UnityEngine.Random.Range(0, DummyCars.Count)], SpawnPoints[randomSpawnPoint].transform.position, Quaternion.identity) as GameObject;
+            Instantiate(DummyCars[UnityEngine.Random.Range(0, DummyCars.Count)], SpawnPoints[randomSpawnPoint].transform.position, Quaternion.identity);
         }
         // Cleared so the next call only sees the next tile's spawn points.
         SpawnPoints.Clear();
