@@ -72,7 +72,7 @@ public class Tags : MonoBehaviour {
 
     public const string rearRightWheel = "RearRight";
 
-    public const string rearLefhtWheel = "RearLeft";
+    public const string rearLeftWheel = "RearLeft";
 
     public const string steerRight = "Steer Right";
 
